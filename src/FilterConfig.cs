@@ -3,6 +3,8 @@ namespace SPSClientDemoMVC
     using System.Web;
     using System.Web.Mvc;
 
+    using SPSClientDemoMVC.Filters;
+
     public class FilterConfig
     {
         public static void RegisterGlobalFilters(GlobalFilterCollection filters)
@@ -10,6 +12,7 @@ namespace SPSClientDemoMVC
             // Unhandled action exceptions render the shared Error view when custom errors are
             // enabled.
             filters.Add(new HandleErrorAttribute());
+            filters.Add(new ValidationExceptionFilter());
         }
     }
 }

@@ -1,0 +1,1 @@
+<%@ Application Inherits="SPSClientDemoMVC.MvcApplication" Language="C#" %>
