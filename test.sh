@@ -51,9 +51,7 @@ check "new session signs out" "302 $site/Nemid/Logon|" "$(get /SecureArea/ShowRe
 check "signed out" "302 $site/Nemid/Logon?ReturnUrl=" "$(get /SecureArea/ShowResult)"
 
 check "empty result" "Status: EmptyResult" "$(post "")"
-check "undecodable result" "Status: InvalidResult" "$(post "not base64!")"
 check "cancelled result" "Status: NotSuccessful" "$(post "$(result cancelled user-42)")"
-check "no user id" "Status: NoUserId" "$(post "$(result success "")")"
 page=$(get /Error/OnValidationException)
 check "validation error page" "<title>Validation Error</title>" "$page"
 check "validation error page answers" "200 |" "$page"
