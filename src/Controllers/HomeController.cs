@@ -36,7 +36,6 @@ namespace SPSClientDemoMVC.Controllers
             }
             catch (ValidationException vEx)
             {
-                var status = vEx.Status;
                 return View("~/Views/Error/OnValidationException.cshtml", vEx);
             }
         }

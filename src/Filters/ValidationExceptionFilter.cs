@@ -19,8 +19,7 @@ namespace SPSClientDemoMVC.Filters
                 return;
             }
 
-            ActionResult ae = CreateActionResult(e);
-            filterContext.Result = ae;
+            filterContext.Result = CreateActionResult(e);
             filterContext.ExceptionHandled = true;
             // Drops any partially written output so only the error view is sent.
             filterContext.HttpContext.Response.Clear();
