@@ -40,10 +40,10 @@ namespace SPSClientDemoMVC.Controllers
             }
         }
 
-        private static void LoginUserWithFormsAuthentication(string uniqueNemIdUserIdentitier)
+        private static void LoginUserWithFormsAuthentication(string uniqueNemIdUserIdentifier)
         {
             // Non-persistent cookie, so it lasts only for the browser session.
-            FormsAuthentication.SetAuthCookie(uniqueNemIdUserIdentitier, false);
+            FormsAuthentication.SetAuthCookie(uniqueNemIdUserIdentifier, false);
         }
     }
 }
